@@ -1,0 +1,43 @@
+namespace Domain.Servicos
+{
+    public class ServicoISSBO : BasicBO
+    {
+        private string codigo;
+        private string descricao;
+        private string codigoCnae;
+
+
+        public string Codigo
+        {
+            get { return codigo; }
+            set
+            {
+                if (string.Equals(codigo,value)) return;
+                this.codigo = value;
+                OnChange(Campo.Codigo);
+            }
+        }
+
+        public string Descricao
+        {
+            get { return descricao; }
+            set
+            {
+                if (string.Equals(descricao, value)) return;
+                this.descricao = value;
+                OnChange(Campo.Descricao);
+            }
+        }
+
+        public string CodigoCnae
+        {
+            get { return codigoCnae; }
+            set
+            {
+                if (string.Equals(codigoCnae, value)) return;
+                this.codigoCnae = value;
+                OnChange(Campo.CodigoCnae);
+            }
+        }
+    }
+}

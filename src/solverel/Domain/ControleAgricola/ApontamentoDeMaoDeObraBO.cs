@@ -1,0 +1,148 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Data.Linq;
+using DataTransfer.DTO;
+
+namespace Domain.ControleAgricola {
+    public class ApontamentoDeMaoDeObraBO : BasicBO
+    {
+        #region Properties  
+  
+        private int idOrdemDeServico;
+        public int IdOrdemDeServico
+        {
+            get { return idOrdemDeServico; }
+            set
+            {
+                if (idOrdemDeServico == value) return;
+                idOrdemDeServico = value;
+                io(hi.IdOrdemDeServico);
+            }
+        }
+        
+        private System.DateTime dataDeReferencia;
+        public System.DateTime DataDeReferencia
+        {
+            get { return dataDeReferencia; }
+            set
+            {
+                if (dataDeReferencia == value) return;
+                dataDeReferencia = value;
+                io(hi.DataDeReferencia);
+            }
+        }
+
+	    #endregion
+        
+        public List<Item> Itens { get; } = new List<Item>();
+
+        public class Item : BasicBO
+        {
+            #region Properties
+   
+        
+            private int idApontamento;
+            public int IdApontamento
+            {
+                get { return idApontamento; }
+                set
+                {
+                    if (idApontamento == value) return;
+                    idApontamento = value;
+                    io(hi.IdApontamento);
+                }
+            }
+        
+            private int idFuncionario;
+            public int IdFuncionario
+            {
+                get { return idFuncionario; }
+                set
+                {
+                    if (idFuncionario == value) return;
+                    idFuncionario = value;
+                    io(hi.IdFuncionario);
+                }
+            }
+        
+            private decimal horasTrabalhadas;
+            public decimal HorasTrabalhadas
+            {
+                get { return horasTrabalhadas; }
+                set
+                {
+                    if (horasTrabalhadas == value) return;
+                    horasTrabalhadas = value;
+                    io(hi.HorasTrabalhadas);
+                }
+            }
+
+	        #endregion
+            
+            public void ApontamentoChanged(object sender, PropertyChangedEventArgs e)
+            {
+                switch(e.PropertyName)
+                {
+                    case "Id":
+                        IdApontamento = (sender as ApontamentoDeMaoDeObraBO).Id;
+                        break;
+                    case "Repositorio":
+                        repositorio = (sender as ApontamentoDeMaoDeObraBO).Repositorio;
+                        break;
+                }
+            }
+        }
+
+        public void AdicionaItem(Item item)
+        {
+            item.IdApontamento = Id;
+            item.Repositorio = repositorio;
+            PropertyChanged += item.ApontamentoChanged;
+            Itens.Add(item);
+        }
+
+        public void AdicionaItens(IEnumerable<Item> itens)
+        {
+            foreach (var item in itens)
+                AdicionaItem(item);
+        }
+
+        public void RemoveItem(Item item)
+        {
+            PropertyChanged -= item.ApontamentoChanged;
+            Itens.Remove(item);
+        }
+
+        public void RemoveItens(IEnumerable<Item> itens)
+        {
+            foreach (var item in itens)
+                RemoveItem(item);
+        }
+
+        public void RemoveItens()
+        {
+            foreach (var item in Itens.ToList())
+                RemoveItem(item);
+        }
+
+        
+        public void Atualiza(ApontamentoDeMaoDeObraDTO apontamentoDTO)
+        {
+            DataDeReferencia = apontamentoDTO.DataDeReferencia;
+            IdOrdemDeServico = apontamentoDTO.IdOrdemDeServico;
+
+            var itensAntes = Itens.ToDictionary(i => i.Id);
+            RemoveItens();
+            foreach (var itemDTO in apontamentoDTO.Itens)
+            {
+                var itemAntes = itemDTO.Id > 0 && itensAntes.ContainsKey(itemDTO.Id) ? itensAntes[itemDTO.Id] : new Item();
+                itemAntes.HorasTrabalhadas = itemDTO.HorasTrabalhadas;
+                itemAntes.IdFuncionario = itemDTO.IdFuncionario;
+                AdicionaItem(itemAntes);
+            }
+        }
+    }
+}
