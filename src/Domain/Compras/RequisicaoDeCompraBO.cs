@@ -7,8 +7,6 @@ using System.Linq;
 using System.Text;
 using DataTransfer.Constants.Compras;
 using DataTransfer.DTO;
-using DataTransfer.Queries.Compras;
-using Infra.Interfaces;
 namespace Domain.Compras
 {
     public class RequisicaoDeCompraBO : BasicBO

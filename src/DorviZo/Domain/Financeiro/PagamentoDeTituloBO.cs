@@ -3,6 +3,7 @@ using Domain.interfaces;
 using System;
 using Infra;
 using System.Collections.Generic;
+using hi = Constants.HumanInterfaces.PagamentoDeTitulo;
 
 namespace Domain.Financeiro
 {

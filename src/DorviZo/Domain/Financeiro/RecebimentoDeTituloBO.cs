@@ -7,6 +7,7 @@ using Domain.IRPF;
 using System.Linq;
 using Infra.TypeExtension;
 using Domain.ContabilidadeGerencial;
+using hi = Constants.HumanInterfaces.RecebimentoDeTitulo;
 
 namespace Domain.Financeiro
 {

@@ -1,3 +1,4 @@
+using hi = Constants.HumanInterfaces.Animal;
 namespace Domain.Pecuaria
 {
     using DataTransfer.DTO;

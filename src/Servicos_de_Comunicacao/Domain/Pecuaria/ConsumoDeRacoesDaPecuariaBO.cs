@@ -1,3 +1,4 @@
+using hi = Constants.HumanInterfaces.ConsumoDeRacoesDaPecuaria;
 namespace Domain.Pecuaria
 {
     using Domain.ContabilidadeGerencial;

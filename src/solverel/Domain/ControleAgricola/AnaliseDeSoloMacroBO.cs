@@ -1,6 +1,6 @@
 using DataTransfer.DTO;
 using System;
-using System.Data.Linq;
+using hi = Constants.HumanInterfaces.AnaliseDeSoloMacro;
 
 namespace Domain.ControleAgricola
 {

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using System.Data.Linq;
 using DataTransfer.DTO;
+using hi = Constants.HumanInterfaces.ApontamentoDeMaoDeObra;
 
 namespace Domain.ControleAgricola {
     public class ApontamentoDeMaoDeObraBO : BasicBO

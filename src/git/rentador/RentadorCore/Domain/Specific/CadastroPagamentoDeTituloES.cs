@@ -7,8 +7,6 @@ using System.Runtime.Serialization;
 using System.Text;
 using DataTransfer.DTO;
 using Domain.entity;
-using Infra.Attributes;
-using MobileDataTransfer;
 using Newtonsoft.Json;
 using hi = Constants.HumanInterfaces.PagamentoDeTituloES;
 

@@ -1,0 +1,7 @@
+namespace Constants.VO
+{
+    public static class TipoDeNotaFiscalDeSaidaVO
+    {
+        public const string NotaFiscalFatura = "NotaFiscalFatura";
+    }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace DataTransfer.DTO
+{
+    public class OrigemDeContaAPagarDTO
+    {
+    }
+}

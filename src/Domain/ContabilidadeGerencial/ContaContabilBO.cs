@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Domain.ContabilidadeGerencial
+{
+    public class ContaContabilBO : BasicBO
+    {
+        public int? IdContaIRPF { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Domain.Estoques
+{
+    public class LocalDeArmazenagemBO : BasicBO
+    {
+        public int IdEmpresa { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Domain.Vendas;
+
+namespace Domain.Financeiro
+{
+    public class ContaAReceberBO : BasicBO
+    {
+        public decimal ValorPrincipal { get; set; }
+        public FaturaBO Fatura { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Domain.Globais
+{
+    public class AnoAgricolaBO : BasicBO
+    {
+        public bool Ativo { get; set; }
+        public string AnoFormatado { get; set; }
+    }
+}

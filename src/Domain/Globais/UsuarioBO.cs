@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Domain.Globais
+{
+    public class UsuarioBO : BasicBO
+    {
+    }
+}

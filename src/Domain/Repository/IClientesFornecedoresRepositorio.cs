@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Financeiro;
+
+namespace Domain.Repository
+{
+    public interface IClientesFornecedoresRepositorio
+    {
+        ClienteFornecedorBO Consulta(int idClienteFornecedor);
+    }
+}

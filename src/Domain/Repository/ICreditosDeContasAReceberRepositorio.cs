@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using DataTransfer.DTO;
+
+namespace Domain.Repository
+{
+    public interface ICreditosDeContasAReceberRepositorio
+    {
+        List<CreditoDeContaAReceberDTO> ListaCreditosDeContaAReceber(int idContaAReceber);
+    }
+}

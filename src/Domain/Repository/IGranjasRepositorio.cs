@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Racoes;
+
+namespace Domain.Repository
+{
+    public interface IGranjasRepositorio
+    {
+        GranjaBO ConsultaGranja(int idGranja);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Estoques;
+
+namespace Domain.Repository
+{
+    public interface ILocaisDeArmazenagemRepositorio
+    {
+        LocalDeArmazenagemBO Consulta(int idLocalDeArmazenagem);
+    }
+}

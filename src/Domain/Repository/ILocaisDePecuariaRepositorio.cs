@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Pecuaria;
+
+namespace Domain.Repository
+{
+    public interface ILocaisDePecuariaRepositorio
+    {
+        LocalDePecuariaBO Consulta(int idLocalDePecuaria);
+    }
+}

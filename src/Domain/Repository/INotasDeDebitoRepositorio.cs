@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Servicos;
+
+namespace Domain.Repository
+{
+    public interface INotasDeDebitoRepositorio
+    {
+        List<NotaDeDebitoBO> ListaNotas(IEnumerable<int> idsNotas);
+    }
+}

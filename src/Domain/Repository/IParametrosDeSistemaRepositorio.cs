@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Domain.Repository
+{
+    public interface IParametrosDeSistemaRepositorio
+    {
+        string ValorDeParametro(string nomeDoParametro);
+    }
+}

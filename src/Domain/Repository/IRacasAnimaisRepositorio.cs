@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Pecuaria;
+
+namespace Domain.Repository
+{
+    public interface IRacasAnimaisRepositorio
+    {
+        RacaAnimalBO Consulta(int idRaca);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Globais;
+
+namespace Domain.Repository
+{
+    public interface IUsuariosRepositorio
+    {
+        UsuarioBO ConsultaUsuarioDaSessao();
+    }
+}

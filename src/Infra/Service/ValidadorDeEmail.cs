@@ -1,0 +1,20 @@
+using System;
+using System.Net.Mail;
+
+namespace Infra.Service
+{
+    public static class ValidadorDeEmail
+    {
+        public static bool Valida(string email)
+        {
+            try
+            {
+                return new MailAddress(email).Address == email;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+    }
+}
