@@ -147,33 +147,7 @@ namespace DataTransfer.DTO
             public List<TituloEmCobranca> TitulosEmCobranca { get; set; }
             public RodapeDeLote Rodape { get; set; }
 
-            public class CabecalhoDeLote
-            {
-                public int CodigoDoBanco { get; set; }
-                public int CodigoDoLote { get; set; }
-                public int TipoDeRegistro { get; set; }
-                public string TipoDeOperacao { get; set; }
-                public int TipoDePagamento { get; set; }
-                public int FormaDePagamento { get; set; }
-                public int VersaoDoLayout { get; set; }
-                public int TipoDeInscricaoDaEmpresa { get; set; }
-                public string InscricaoDaEmpresa { get; set; }
-                public string CodigoDoConvenio { get; set; }
-                public int CodigoDaAgencia { get; set; }
-                public string DigitoVerificadorDaAgencia { get; set; }
-                public long NumeroDaContaCorrente { get; set; }
-                public string DigitoVerificadorDaConta { get; set; }
-                public string DigitoVerificadorDaAgenciaConta { get; set; }
-                public string NomeDaEmpresa { get; set; }
-                public string FinalidadeDoLote { get; set; }
-                public string Historico { get; set; }
-                public string EnderecoDaEmpresa { get; set; }
-                public int NumeroDoLocal { get; set; }
-                public string ComplementoDoEndereco { get; set; }
-                public string NomeDaCidade { get; set; }
-                public int Cep { get; set; }
-                public string SiglaDoEstado { get; set; }
-            }
+            public class CabecalhoDeLote : LoteDeDepositos.CabecalhoDeLote { }
 
             public class TituloEmCobranca
             {
@@ -196,14 +170,7 @@ namespace DataTransfer.DTO
                 public int CodigoDaMoeda { get; set; }
             }
 
-            public class RodapeDeLote
-            {
-                public int CodigoDoBanco { get; set; }
-                public int CodigoDoLote { get; set; }
-                public int TipoDeRegistro { get; set; }
-                public int QuantidadeDeRegistros { get; set; }
-                public decimal ValorDosPagamentos { get; set; }
-            }
+            public class RodapeDeLote : LoteDeDepositos.RodapeDeLote { }
         }
     }
 }
