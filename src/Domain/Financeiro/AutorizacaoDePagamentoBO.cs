@@ -8,7 +8,7 @@ namespace Domain.Financeiro
     {
         public DateTime DataDeReferencia { get; set; }
         public ContaCorrenteBO ContaCorrente { get; set; }
-        public List<Item> Itens { get; set; }
+        public List<Item> Itens { get; set; } = new List<Item>();
 
         public decimal ValorAutorizado => Itens.Sum(i => i.ValorAutorizado);
 
