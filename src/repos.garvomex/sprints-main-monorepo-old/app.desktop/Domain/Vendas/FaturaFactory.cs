@@ -87,11 +87,11 @@ namespace Domain.Vendas
                 {
                     foreach (var item in nota.Itens)
                     {
-                        if (item.IdContratoDeVendaDeGraos != idContrato)
+                        if (item.IdContratoDeVendaDeGraos != contrato.Id)
                         {
                             if (!item.IdContratoDeVendaDeGraos.HasValue)
                                 throw new Exception("Nota não vinculada ao contrato " + contrato.Numero + "!");
-                            if (contrato.IsPesoEClassificacaoNoDestino && item.ItemDeConfirmacaoDeEntrega.ApropriacoesAContratos.Any(a => a.IdContrato == idContrato.Value))
+                            if (contrato.IsPesoEClassificacaoNoDestino && item.ItemDeConfirmacaoDeEntrega.ApropriacoesAContratos.Any(a => a.IdContrato == contrato.Id))
                                 continue;
                             throw new Exception("Nota não vinculada ao contrato " + contrato.Numero + "!");
                         }
@@ -222,7 +222,7 @@ namespace Domain.Vendas
 						continue;
 					}
 
-					var apropriacao = itemConfirmacao.ApropriacaoDoContrato(idContrato);
+					var apropriacao = itemConfirmacao.ApropriacaoDoContrato(contrato.Id);
 					if (apropriacao == null)
 						quantidade += itemConfirmacao.Quantidade ?? item.Quantidade;
 					else
