@@ -29,7 +29,7 @@ namespace Domain.ContabilidadeGerencial
             Partidas.Add(partida);
         }
 
-        public void RemovePartida(Partida partida)
+        private void RemovePartida(Partida partida)
         {
             PropertyChanged -= partida.LancamentoChanged;
             Partidas.Remove(partida);
