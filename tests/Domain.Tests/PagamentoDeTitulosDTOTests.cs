@@ -97,8 +97,11 @@ namespace Domain.Tests
         {
             var dto = new PagamentoDeTitulosDTO { IdEmpresa = 1, IdEmpresaPagadora = 1 };
             Assert.False(dto.IsTitulosDeColigada);
+            var alteradas = new List<string>();
+            dto.PropertyChanged += (s, e) => alteradas.Add(e.PropertyName);
             dto.IdEmpresaPagadora = 2;
             Assert.True(dto.IsTitulosDeColigada);
+            Assert.Equal(new[] { "IsTitulosDeColigada", "IdEmpresaPagadora" }, alteradas);
 
             Assert.Null(dto.FavorecidosComEmailAlterado);
             dto.Favorecidos = new List<PagamentoDeTitulosDTO.Favorecido>

@@ -57,6 +57,8 @@ namespace Domain.Tests
             Assert.Equal((3, 5, DateTime.Today), (ordem.IdGranja, ordem.IdUsuarioDeEmissao, ordem.DataDeEmissao));
             Assert.Equal(new[] { (10, 0, 4000m), (11, 100, 3500m), (11, 101, 2500m) },
                 ordem.Itens.Select(i => (i.IdItemDePedido, i.IdBatelada, i.Quantidade)));
+            ordem.Id = 7;
+            Assert.All(ordem.Itens, i => Assert.Equal(7, i.IdOrdemDeCarregamento));
         }
 
         [Fact]
@@ -97,9 +99,10 @@ namespace Domain.Tests
                 new SaldoDeEstoqueBO { IdItem = 2, CustoMedio = 2.5m, Quantidade = 300m, Valor = 750.10m }
             });
             repositorio.ContasContabeis.ConsultaContaParametrizada("RACOES_CONTA_ESTOQUE_GRANJA").Returns(new ContaContabilBO { Id = 301 });
-            var inventario = new InventarioDeRacoesEmGranjaBO { Repositorio = repositorio, Id = 55 };
+            var inventario = new InventarioDeRacoesEmGranjaBO { Id = 55 };
             inventario.AdicionaItem(new InventarioDeRacoesEmGranjaBO.Item { IdItemDeEstoque = 99, Consumo = 5m });
-            Atualizado(inventario, (1, 250m), (2, 300m), (3, 0m)).Valida();
+            Atualizado(inventario, (1, 250m), (2, 300m), (3, 0m)).Repositorio = repositorio;
+            inventario.Valida();
             Assert.Equal(new[] { 1, 2, 3 }, inventario.IdsItensDeEstoque);
 
             var baixas = inventario.BaixaEstoques();

@@ -29,10 +29,10 @@ namespace Domain.Tests
             ContasCorrentes = banco == null ? null : new List<ContaCorrenteBO> { new ContaCorrenteBO { Banco = banco, CodigoAgencia = "4321-0", Numero = "555-1" } }
         };
 
-        private static AutorizacaoDePagamentoBO.Item Item(int id, ClienteFornecedorBO fornecedor, string forma, decimal valor, string barras = null) => new AutorizacaoDePagamentoBO.Item
+        private static AutorizacaoDePagamentoBO.Item Item(int id, ClienteFornecedorBO fornecedor, string forma, decimal valor, string barras = null, int? idFornecedor = null, int dia = 20) => new AutorizacaoDePagamentoBO.Item
         {
             IdAutorizacao = 3, IdContaAPagar = id, ValorAutorizado = valor,
-            ContaAPagar = new ContaAPagarBO { Id = id, IdFornecedor = id, Fornecedor = fornecedor, FormaDeCobranca = forma, CodigoDeBarras = barras, ValorPrincipal = valor }
+            ContaAPagar = new ContaAPagarBO { Id = id, IdFornecedor = idFornecedor ?? id, Fornecedor = fornecedor, FormaDeCobranca = forma, CodigoDeBarras = barras, ValorPrincipal = valor, DataVencimento = new DateTime(2026, 2, dia) }
         };
 
         private static AutorizacaoDePagamentoBO Autorizacao(ContaCorrenteBO conta, params AutorizacaoDePagamentoBO.Item[] itens) =>
@@ -42,19 +42,24 @@ namespace Domain.Tests
         public void CriaQuatroLotesNumeradosComRegistrosERodapes()
         {
             var conta = Conta();
+            conta.NumeroDoArquivoDePagamentos = 6;
+            var fornecedorBB = Fornecedor("Forn BB", BB);
             var autorizacao = Autorizacao(conta,
-                Item(1, Fornecedor("Forn BB", BB), "Depósito", 100m), Item(2, Fornecedor("Forn Itaú", Itau), "Depósito", 200m),
+                Item(1, fornecedorBB, "Depósito", 100m), Item(5, fornecedorBB, "Depósito", 50m, idFornecedor: 1, dia: 15), Item(2, Fornecedor("Forn Itaú", Itau), "Depósito", 200m),
                 Item(3, Fornecedor("Cedente", BB), "Boleto", 300m, "00190000090"), Item(4, Fornecedor("Cedente", Itau), "Boleto", 400m, "34191000"));
 
             var remessa = new RemessaDePagamentosFactory().CriaRemessa(conta, autorizacao);
 
             var c = remessa.Cabecalho;
             Assert.Equal((1234, "5", 98765L, "4"), (c.CodigoDaAgencia, c.DigitoVerificadorDaAgencia, c.NumeroDaContaCorrente, c.DigitoVerificadorDaConta));
+            Assert.Equal((1, 84, "123456", 7), (c.CodigoDoBanco, c.VersaoDoLayout, c.CodigoDoConvenio, c.NumeroDoArquivo));
+            var segmentoB = remessa.LotesDeDepositos[0].Depositos.Single().SegmentoB;
+            Assert.Equal((150m, new DateTime(2026, 2, 15)), (segmentoB.ValorDoDocumento, segmentoB.DataDeVencimento));
             Assert.Equal(new[] { (1, 1, 0), (2, 41, 18) }, remessa.LotesDeDepositos.Select(l => (l.Cabecalho.CodigoDoLote, l.Cabecalho.FormaDePagamento, l.Depositos.Single().SegmentoA.CodigoDaCamaraCentralizadora)));
             Assert.Equal(new[] { (3, 30), (4, 31) }, remessa.LotesDeTitulos.Select(l => (l.Cabecalho.CodigoDoLote, l.Cabecalho.FormaDePagamento)));
             Assert.All(remessa.LotesDeDepositos, l => Assert.Equal((1, 2), (l.Depositos[0].SegmentoA.NumeroDoRegistro, l.Depositos[0].SegmentoB.NumeroDoRegistro)));
             Assert.All(remessa.LotesDeTitulos, l => Assert.Equal(1, l.TitulosEmCobranca.Single().NumeroDoRegistro));
-            Assert.Equal(new[] { (1, 4, 100m), (2, 4, 200m) }, remessa.LotesDeDepositos.Select(l => (l.Rodape.CodigoDoLote, l.Rodape.QuantidadeDeRegistros, l.Rodape.ValorDosPagamentos)));
+            Assert.Equal(new[] { (1, 4, 150m), (2, 4, 200m) }, remessa.LotesDeDepositos.Select(l => (l.Rodape.CodigoDoLote, l.Rodape.QuantidadeDeRegistros, l.Rodape.ValorDosPagamentos)));
             Assert.Equal(new[] { (3, 3, 300m), (4, 3, 400m) }, remessa.LotesDeTitulos.Select(l => (l.Rodape.CodigoDoLote, l.Rodape.QuantidadeDeRegistros, l.Rodape.ValorDosPagamentos)));
             Assert.Equal((4, 16), (remessa.Rodape.QuantidadeDeLotes, remessa.Rodape.QuantidadeDeRegistros));
         }

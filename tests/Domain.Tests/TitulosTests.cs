@@ -76,14 +76,11 @@ namespace Domain.Tests
         public void BaixaPorAdiantamentoGeraLancamentoIRPFBalanceadoLigadoAoLancamentoContabil()
         {
             repositorio.ContasAReceber.Consulta(40).Returns(new ContaAReceberBO { ValorPrincipal = 1000m, Fatura = new FaturaBO { ValorTotalLiquido = 2000m } });
-            foreach (var id in new[] { 10, 30, 31, 32 })
+            foreach (var id in new[] { 10, 30, 31, 32, 33 })
                 repositorio.ContasContabeis.ConsultaConta(id).Returns(new ContaContabilBO { Id = id, IdContaIRPF = 100 + id });
-            repositorio.Faturas.ListaRetencoesDeContaAReceber(40).Returns(new List<RetencaoDeContaAReceberDTO> { new RetencaoDeContaAReceberDTO { IdContaContabil = 30, ValorDaRetencao = 30m } });
-            repositorio.CreditosDeContasAReceber.ListaCreditosDeContaAReceber(40).Returns(new List<CreditoDeContaAReceberDTO>
-            {
-                new CreditoDeContaAReceberDTO { IdLancamento = 200, IdPartida = 201, IdContaContabil = 31, IdImovelRural = 4, Valor = 700m },
-                new CreditoDeContaAReceberDTO { IdLancamento = 200, IdPartida = 202, IdContaContabil = 32, IdImovelRural = 4, Valor = 300.01m }
-            });
+            repositorio.Faturas.ListaRetencoesDeContaAReceber(40).Returns(new[] { 20m, 10m }.Select(v => new RetencaoDeContaAReceberDTO { IdContaContabil = 30, ValorDaRetencao = v }).ToList());
+            repositorio.CreditosDeContasAReceber.ListaCreditosDeContaAReceber(40).Returns(new[] { 31, 32, 33 }
+                .Select(c => new CreditoDeContaAReceberDTO { IdLancamento = 200, IdPartida = 170 + c, IdContaContabil = c, IdImovelRural = 4, Valor = 100m }).ToList());
             var lancamento = new LancamentoContabilBO { DataReferencia = new DateTime(2026, 3, 1), Historico = "Baixa", IdEmpresa = 2, Valor = 1000m };
             lancamento.AdicionaPartida(new LancamentoContabilBO.Partida { IdContaContabil = 10, IdImovelRural = 4, ValorDebito = 1000m });
             lancamento.AdicionaPartida(new LancamentoContabilBO.Partida { IdContaContabil = 20, IdClienteFornecedor = 9, ValorCredito = 1000m });
@@ -93,8 +90,8 @@ namespace Domain.Tests
             Assert.Equal(1015m, irpf.Valor);
             Assert.Equal(irpf.Valor, irpf.Partidas.Sum(p => p.ValorDebito.GetValueOrDefault()));
             Assert.Equal(irpf.Valor, irpf.Partidas.Sum(p => p.ValorCredito.GetValueOrDefault()));
-            Assert.DoesNotContain(irpf.Partidas, p => p.ValorDebito.GetValueOrDefault() == 0 && p.ValorCredito.GetValueOrDefault() == 0);
-            Assert.Equal(new[] { 110, 130, 131, 132 }, irpf.Partidas.Select(p => p.IdContaIRPF));
+            Assert.Equal(new (int, decimal?, decimal?)[] { (110, 1000m, null), (130, 15m, null), (131, null, 338.33m), (132, null, 338.33m), (133, null, 338.34m) },
+                irpf.Partidas.Select(p => (p.IdContaIRPF, p.ValorDebito, p.ValorCredito)));
 
             lancamento.Id = 77;
             lancamento.Debitos.First().Id = 501;
