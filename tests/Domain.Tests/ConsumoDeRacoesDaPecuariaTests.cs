@@ -44,11 +44,11 @@ namespace Domain.Tests
                 ConsumoPorNovilha = 2.1m, ConsumoPorBoi = 3m, ConsumoPorVaca = 2.5m, ConsumoPorTouro = 4m
             };
 
-            var consumo = Consumo(repositorio, Marco, completo, PorVaca(2, 1.1m), PorVaca(3, 5m, consumoTotal: 0m));
+            var consumo = Consumo(repositorio, Marco, completo, PorVaca(2, 1.1m), PorVaca(3, 5m, consumoTotal: 0m), PorVaca(4, 0m));
             var baixas = consumo.BaixaEstoques(66);
             var lancamento = consumo.Contabiliza(baixas);
 
-            Assert.Equal(new[] { (1, 118), (2, 22) }, consumo.Itens.Select(i => (i.IdItemDeEstoque, i.ConsumoTotal)));
+            Assert.Equal(new[] { (1, 118), (2, 22), (4, 0) }, consumo.Itens.Select(i => (i.IdItemDeEstoque, i.ConsumoTotal)));
             Assert.Equal(new[] { (1, 118m, 177m), (2, 22m, 33m) }, baixas.Select(m => (m.IdItem, m.Quantidade, m.Valor)));
             Assert.All(baixas, m => Assert.Equal(("SAIDA", Marco, 66, 8, 88), (m.Natureza, m.DataReferencia, m.IdUsuario, m.IdLocal, m.IdOrigem)));
             Assert.Equal((210m, 140m, 12, 1), (lancamento.Valor.Value, lancamento.QuantidadeTotal, lancamento.IdAnoAgricola, lancamento.IdEmpresa));

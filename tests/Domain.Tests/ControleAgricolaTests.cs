@@ -18,7 +18,7 @@ namespace Domain.Tests
             var mantido = new Apontamento.Item { Id = 1, IdFuncionario = 7, HorasTrabalhadas = 8 };
             var retirado = new Apontamento.Item { Id = 2, IdFuncionario = 8, HorasTrabalhadas = 4 };
             var apontamento = new Apontamento();
-            apontamento.AdicionaItens(new[] { mantido, retirado });
+            apontamento.AdicionaItens(new[] { mantido, retirado, new Apontamento.Item { IdFuncionario = 5 }, new Apontamento.Item { IdFuncionario = 6 } });
             apontamento.Atualiza(new ApontamentoDeMaoDeObraDTO
             {
                 DataDeReferencia = new DateTime(2026, 3, 2),
@@ -62,8 +62,8 @@ namespace Domain.Tests
             var dto = new AnaliseDeSoloMacroDTO
             {
                 IdTalhao = 1, DataDaAmostragem = new DateTime(2026, 1, 5), DataDoLaudo = new DateTime(2026, 1, 20), IdLaboratorio = 2,
-                NumeroDaAmostra = "AM-7", Profundidade = 20, NumeroDoLaboratorio = 3, PhCaCl2 = 5.1m, PhSmp = 6.2m, Hal = 3.3m, C = 1.1m,
-                N = 1.2m, Mo = 1.3m, PMehlich = 1.4m, PResina = 1.5m, K = 1.6m, Mg = 1.7m, S = 1.8m, Ctc = 1.9m, V = 60m, TimeStamp = new byte[] { 4 }
+                NumeroDaAmostra = "AM-7", Profundidade = 20, NumeroDoLaboratorio = 3, PhCaCl2 = 5.1m, PhSmp = 6.2m, Hal = 3.3m, Al = 0.4m, C = 1.1m,
+                N = 1.2m, Mo = 1.3m, PMehlich = 1.4m, PResina = 1.5m, K = 1.6m, Ca = 2.2m, Mg = 1.7m, S = 1.8m, Ctc = 1.9m, V = 60m, TimeStamp = new byte[] { 4 }
             };
             var analise = new AnaliseDeSoloMacroBO();
             var mudancas = new List<string>();

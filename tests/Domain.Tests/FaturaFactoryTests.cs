@@ -55,17 +55,17 @@ namespace Domain.Tests
         [Fact]
         public void CriaFaturaDeNotasSemContratoComUmItemPorNotaEDuplicataUnica()
         {
-            var confirmada = Nota(2, Item(20));
+            var confirmada = Nota(2, Item(20), Item(5));
             confirmada.DispensaConfirmacao = false;
             confirmada.Itens[0].ItemDeConfirmacaoDeEntrega = Confirmacao(19);
             confirmada.ConfirmacaoDeEntrega = new ConfirmacaoDeEntregaBO { ValorTotal = 1900 };
 
             var fatura = Cria(null, new[] { Nota(1, Item(10)), confirmada });
 
-            Assert.Equal(new[] { "NOTA FISCAL 1|1|10|1000|SC", "NOTA FISCAL 2|2|19|1900|SC" },
+            Assert.Equal(new[] { "NOTA FISCAL 1|1|10|1000|SC", "NOTA FISCAL 2|2|24|1900|SC" },
                 fatura.Itens.Select(i => $"{i.Especificacao}|{i.IdOrigem}|{i.Quantidade}|{i.ValorLiquido}|{i.UnidadeDeMedida}"));
             Assert.Equal(("Fazenda", "Cerealista", new DateTime(2026, 3, 2)), (fatura.NomeDaEmpresa, fatura.NomeDoCliente, fatura.DataDeEmissao));
-            Assert.Equal((2900m, 29m), (fatura.ValorTotalLiquido, fatura.QuantidadeTotal));
+            Assert.Equal((2900m, 34m), (fatura.ValorTotalLiquido, fatura.QuantidadeTotal));
             var duplicata = Assert.Single(fatura.Duplicatas);
             Assert.Equal(("1/1", 2900m), (duplicata.NumeroParcela, duplicata.Valor));
         }
@@ -78,7 +78,7 @@ namespace Domain.Tests
 
             var fatura = Cria(5, new[] { Nota(1, Item(10, contrato)), Nota(2, Item(20, contrato)) }, contrato);
 
-            Assert.Equal(new[] { "1|10|75.00|750.00|5", "2|20|75.00|1500.00|5" },
+            Assert.Equal(new[] { "1|10|75.00|750.00|5", "2|20|75.005|1500.10|5" },
                 fatura.Itens.Select(i => $"{i.IdOrigem}|{i.Quantidade}|{i.PrecoUnitario}|{i.ValorBruto}|{i.IdContrato}"));
             Assert.Equal(2250.10m, fatura.ValorTotalLiquido);
             Assert.Equal(1500.10m, fatura.Itens.Last().ValorLiquido);

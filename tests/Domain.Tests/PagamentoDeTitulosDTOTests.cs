@@ -89,6 +89,7 @@ namespace Domain.Tests
             Assert.Equal("Email do favorecido Zé não informado!", Erro(""));
             Assert.Equal("Email do favorecido Zé maior que 255 caracteres!", Erro(new string('a', 250) + "@b.com"));
             Assert.Equal("Email do favorecido Zé inválido!", Erro("ze@"));
+            Assert.False(Infra.Service.ValidadorDeEmail.Valida(""));
             new PagamentoDeTitulosDTO.Favorecido { Email = "ze@agro.com.br" }.Valida();
         }
 
@@ -112,6 +113,7 @@ namespace Domain.Tests
             Assert.Equal(new[] { 2 }, dto.FavorecidosComEmailAlterado.Select(f => f.IdFornecedor));
 
             PagamentoDeTitulosDTO.ClassificacaoContabil Centro(int? id) => new PagamentoDeTitulosDTO.ClassificacaoContabil { IdCentroDeCusto = id };
+            Assert.Empty(dto.IdsCentrosDeCustos);
             dto.ClassificacaoDesconto = Centro(3);
             dto.ClassificacaoMulta = Centro(null);
             dto.ClassificacaoJuros = Centro(3);

@@ -30,7 +30,8 @@ namespace Domain.Tests
         public void AtualizaMantemItensPeloIdAcrescentaNovosEPassaIdERepositorioAosItens()
         {
             var ureia = new RequisicaoDeCompraBO.Item { Id = 1, NomeDoItem = "Ureia" };
-            var requisicao = Requisicao(Aguardando, ureia, new RequisicaoDeCompraBO.Item { Id = 2, NomeDoItem = "Diesel" });
+            var requisicao = Requisicao(Aguardando, ureia, new RequisicaoDeCompraBO.Item { Id = 2, NomeDoItem = "Diesel" },
+                new RequisicaoDeCompraBO.Item { NomeDoItem = "Óleo" }, new RequisicaoDeCompraBO.Item { NomeDoItem = "Filtro" });
 
             requisicao.Atualiza(Dto(Hoje, 1, Aguardando,
                 new RequisicaoDeCompraDTO.Item { Id = 1, NomeDoItem = "Ureia 46%", Quantidade = 7 },

@@ -45,7 +45,8 @@ namespace Domain.Tests
             Assert.Equal(new[] { 7, 8 }, pagamento.NumerosDosDocumentosDeOrigem);
             repositorio.PagamentosDeTitulos.Received(1).ListaNumerosDosDocumentosDeOrigem(12);
 
-            var erro = Assert.Throws<Exception>(() => new PagamentoDeTituloBO(repositorio) { IdFornecedor = 6 }.Fornecedor);
+            pagamento.IdFornecedor = 6;
+            var erro = Assert.Throws<Exception>(() => pagamento.Fornecedor);
             Assert.Equal("Fornecedor não encontrado!", erro.Message);
         }
 
@@ -67,9 +68,11 @@ namespace Domain.Tests
             Assert.Same(contaAReceber, recebimento.ContaAReceber);
             Assert.Same(repositorio, contaAReceber.Repositorio);
 
-            Assert.Equal("Cliente não encontrado!", Assert.Throws<Exception>(() => new RecebimentoDeTituloBO { Repositorio = repositorio, IdCliente = 1 }.Cliente).Message);
+            recebimento.IdCliente = 1;
+            recebimento.IdContaAReceber = 41;
+            Assert.Equal("Cliente não encontrado!", Assert.Throws<Exception>(() => recebimento.Cliente).Message);
             Assert.Equal("Sem acesso ao repositório!", Assert.Throws<Exception>(() => new RecebimentoDeTituloBO { IdContaAReceber = 40 }.ContaAReceber).Message);
-            Assert.Equal("Conta a receber 41 não encontrada!", Assert.Throws<Exception>(() => new RecebimentoDeTituloBO { Repositorio = repositorio, IdContaAReceber = 41 }.ContaAReceber).Message);
+            Assert.Equal("Conta a receber 41 não encontrada!", Assert.Throws<Exception>(() => recebimento.ContaAReceber).Message);
         }
 
         [Fact]

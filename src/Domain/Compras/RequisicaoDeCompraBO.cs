@@ -173,8 +173,10 @@ namespace Domain.Compras
             Titulo = requisicaoDTO.Titulo;
             TimeStamp = requisicaoDTO.TimeStamp;
             
-            var itensDoBD = Itens.ToDictionary(i => i.Id);
+            var itensDoBD = Itens.Where(i => i.Id > 0).ToDictionary(i => i.Id);
 
+            foreach (var item in this.Itens)
+                this.PropertyChanged -= item.RequisicaoChanged;
             this.Itens.Clear();
             foreach (var itemNoDTO in requisicaoDTO.Itens)
             {

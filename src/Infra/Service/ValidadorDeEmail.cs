@@ -7,6 +7,8 @@ namespace Infra.Service
     {
         public static bool Valida(string email)
         {
+            if (String.IsNullOrEmpty(email))
+                return false;
             try
             {
                 return new MailAddress(email).Address == email;

@@ -234,6 +234,7 @@ namespace Domain.Financeiro
                 if (titulo.idFornecedor == value)
                     return;
                 titulo.idFornecedor = value;
+                titulo.fornecedor = null;
                 titulo.io(hi.Fornecedor);
                 titulo.io(hi.IdFornecedor);
             }

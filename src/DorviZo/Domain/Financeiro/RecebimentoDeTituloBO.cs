@@ -45,6 +45,7 @@ namespace Domain.Financeiro
                 if (titulo.idContaAReceber == value)
                     return;
                 titulo.idContaAReceber = value;
+                titulo.contaAReceber = null;
                 titulo.io(hi.ContaAReceber);
                 titulo.io(hi.IdContaAReceber);
             }
@@ -174,6 +175,7 @@ namespace Domain.Financeiro
                 if (titulo.idCliente == value)
                     return;
                 titulo.idCliente = value;
+                titulo.cliente = null;
                 titulo.io(hi.Cliente);
                 titulo.io(hi.IdCliente);
             }

@@ -30,9 +30,9 @@ namespace Domain.Racoes
             {
                 if (idGranja == value) return;
                 idGranja = value;
+                granja = null;
                 io(() => Granja);
                 io(() => IdGranja);
-                granja = null;
             }
         }
 
@@ -43,9 +43,9 @@ namespace Domain.Racoes
             {
                 if (idLocalDeArmazenagem == value) return;
                 idLocalDeArmazenagem = value;
+                localDeArmazenagem = null;
                 io(() => LocalDeArmazenagem);
                 io(() => IdLocalDeArmazenagem);
-                localDeArmazenagem = null;
             }
         }
 
@@ -276,9 +276,9 @@ namespace Domain.Racoes
                 {
                     if (idItemDeEstoque == value) return;
                     idItemDeEstoque = value;
+                    itemDeEstoque = null;
                     io(() => ItemDeEstoque);
                     io(() => IdItemDeEstoque);
-                    itemDeEstoque = null;
                 }
             }
 

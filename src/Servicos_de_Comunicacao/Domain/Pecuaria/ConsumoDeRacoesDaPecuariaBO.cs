@@ -388,7 +388,7 @@ namespace Domain.Pecuaria
                 Valor = movimentosDeEstoque.Sum(m=>m.Valor)
             };
 
-            foreach (var item in this.Itens)
+            foreach (var item in this.Itens.Where(i => i.ConsumoTotal != 0))
             {
                 if (!movimentosPorIdItem.ContainsKey(item.IdItemDeEstoque))
                 {
@@ -413,7 +413,7 @@ namespace Domain.Pecuaria
                 retorno.AdicionaPartida(partida);
             }
 
-            foreach (var item in this.Itens)
+            foreach (var item in this.Itens.Where(i => i.ConsumoTotal != 0))
             {
                 var partida = new LancamentoContabilBO.Partida
                 {

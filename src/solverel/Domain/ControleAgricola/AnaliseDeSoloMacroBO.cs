@@ -18,12 +18,14 @@ namespace Domain.ControleAgricola
             PhCaCl2 = analiseDTO.PhCaCl2;
             PhSmp = analiseDTO.PhSmp;
             Hal = analiseDTO.Hal;
+            Al = analiseDTO.Al;
             C = analiseDTO.C;
             N = analiseDTO.N;
             Mo = analiseDTO.Mo;
             PMehlich = analiseDTO.PMehlich;
             PResina = analiseDTO.PResina;
             K = analiseDTO.K;
+            Ca = analiseDTO.Ca;
             Mg = analiseDTO.Mg;
             S = analiseDTO.S;
             Ctc = analiseDTO.Ctc;

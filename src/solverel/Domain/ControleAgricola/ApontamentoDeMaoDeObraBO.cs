@@ -134,7 +134,7 @@ namespace Domain.ControleAgricola {
             DataDeReferencia = apontamentoDTO.DataDeReferencia;
             IdOrdemDeServico = apontamentoDTO.IdOrdemDeServico;
 
-            var itensAntes = Itens.ToDictionary(i => i.Id);
+            var itensAntes = Itens.Where(i => i.Id > 0).ToDictionary(i => i.Id);
             RemoveItens();
             foreach (var itemDTO in apontamentoDTO.Itens)
             {

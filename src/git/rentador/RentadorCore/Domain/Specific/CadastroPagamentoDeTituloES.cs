@@ -165,15 +165,15 @@ namespace Domain.dto
             get
             {
                 var ids = new List<int>();
-                if (ClassificacaoDesconto.IdCentroDeCusto.HasValue)
+                if (ClassificacaoDesconto?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoDesconto.IdCentroDeCusto.Value);
-                if (ClassificacaoMulta.IdCentroDeCusto.HasValue)
+                if (ClassificacaoMulta?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoMulta.IdCentroDeCusto.Value);
-                if (ClassificacaoJuros.IdCentroDeCusto.HasValue)
+                if (ClassificacaoJuros?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoJuros.IdCentroDeCusto.Value);
-                if (ClassificacaoOutrosAcrescimos.IdCentroDeCusto.HasValue)
+                if (ClassificacaoOutrosAcrescimos?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoOutrosAcrescimos.IdCentroDeCusto.Value);
-                if (ClassificacaoVariacaoCambial.IdCentroDeCusto.HasValue)
+                if (ClassificacaoVariacaoCambial?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoVariacaoCambial.IdCentroDeCusto.Value);
                 if (ids.Any())
                     ids = ids.Select(c => c).Distinct().ToList();

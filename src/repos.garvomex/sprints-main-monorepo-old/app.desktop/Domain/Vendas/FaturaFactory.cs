@@ -91,7 +91,7 @@ namespace Domain.Vendas
                         {
                             if (!item.IdContratoDeVendaDeGraos.HasValue)
                                 throw new Exception("Nota não vinculada ao contrato " + contrato.Numero + "!");
-                            if (contrato.IsPesoEClassificacaoNoDestino && item.ItemDeConfirmacaoDeEntrega.ApropriacoesAContratos.Any(a => a.IdContrato == contrato.Id))
+                            if (contrato.IsPesoEClassificacaoNoDestino && item.ItemDeConfirmacaoDeEntrega?.ApropriacoesAContratos.Any(a => a.IdContrato == contrato.Id) == true)
                                 continue;
                             throw new Exception("Nota não vinculada ao contrato " + contrato.Numero + "!");
                         }
@@ -129,6 +129,7 @@ namespace Domain.Vendas
                 fatura.BaseDeCalculoDosDescontos += diferenca;
 
                 var ultimoItem = fatura.Itens.Last();
+                ultimoItem.ValorBruto += diferenca;
                 ultimoItem.ValorLiquido += diferenca;
                 ultimoItem.PrecoUnitario = decimal.Round(ultimoItem.ValorBruto / ultimoItem.Quantidade, 8);
             }
@@ -159,7 +160,7 @@ namespace Domain.Vendas
 						UnidadeDeMedida = nota.Itens.First().UnidadeDeMedida.Abreviatura,
 						ValorBruto = valorLiquido,
 						ValorLiquido = nota.DispensaConfirmacao ? nota.ValorLiquido : nota.ConfirmacaoDeEntrega?.ValorTotal ?? 0,
-						ValorDaBaseDeCalculoDasRetencoes = nota.DispensaConfirmacao ? nota.Itens.Where(i => !i.IsIsentoDeRetencoes).Sum(i => i.ValorLiquido) : nota.Itens.Where(i => !i.IsIsentoDeRetencoes).Sum(i => i.ItemDeConfirmacaoDeEntrega.ValorTotal.GetValueOrDefault()),
+						ValorDaBaseDeCalculoDasRetencoes = nota.DispensaConfirmacao ? nota.Itens.Where(i => !i.IsIsentoDeRetencoes).Sum(i => i.ValorLiquido) : nota.Itens.Where(i => !i.IsIsentoDeRetencoes).Sum(i => i.ItemDeConfirmacaoDeEntrega?.ValorTotal ?? 0),
 						IdContrato = nota.Itens.Where(i => i.IdContratoDeVendaDeGraos.HasValue).Select(i => i.IdContratoDeVendaDeGraos).FirstOrDefault(),
 					});
                 }
@@ -196,7 +197,7 @@ namespace Domain.Vendas
 						UnidadeDeMedida = unidadeDeMedida.Abreviatura,
 						ValorBruto = valorBruto,
 						ValorLiquido = valorBruto,
-						ValorDaBaseDeCalculoDasRetencoes = primeiraNota.Itens.First().IsIsentoDeRetencoes ? 0 : valorBruto,
+						ValorDaBaseDeCalculoDasRetencoes = nota.Itens.First().IsIsentoDeRetencoes ? 0 : valorBruto,
 						IdContrato = contrato.Id
 					};
 
