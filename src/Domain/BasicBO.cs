@@ -41,12 +41,6 @@ namespace Domain
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
-        protected void OnChange(string propertyName) => OnPropertyChanged(propertyName);
-
-        protected void onPropertyChanged(string propertyName) => OnPropertyChanged(propertyName);
-
-        protected void io(string propertyName) => OnPropertyChanged(propertyName);
-
-        protected void io<T>(Expression<Func<T>> property) => OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
+        protected void OnPropertyChanged<T>(Expression<Func<T>> property) => OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
     }
 }

@@ -16,7 +16,7 @@ namespace Domain.Servicos
             {
                 if (idEmpresa == value) return;
                 this.idEmpresa = value;
-                OnChange(Campo.IdEmpresa);
+                OnPropertyChanged(Campo.IdEmpresa);
             }
         }
 
@@ -27,7 +27,7 @@ namespace Domain.Servicos
             {
                 if (string.Equals(tipoDeNota, value)) return;
                 this.tipoDeNota = value;
-                OnChange(Campo.TipoDeNota);
+                OnPropertyChanged(Campo.TipoDeNota);
             }
         }
 
@@ -38,7 +38,7 @@ namespace Domain.Servicos
             {
                 if (string.Equals(serie, value)) return;
                 this.serie = value;
-                OnChange(Campo.Serie);
+                OnPropertyChanged(Campo.Serie);
             }
         }
 
@@ -49,7 +49,7 @@ namespace Domain.Servicos
             {
                 if (numeroDaUltimaNota == value) return;
                 this.numeroDaUltimaNota = value;
-                OnChange(Campo.NumeroDaUltimaNota);
+                OnPropertyChanged(Campo.NumeroDaUltimaNota);
             }
         }
 
@@ -60,7 +60,7 @@ namespace Domain.Servicos
             {
                 if (numeroDoUltimoRPS == value) return;
                 this.numeroDoUltimoRPS = value;
-                OnChange(Campo.NumeroDoUltimoRPS);
+                OnPropertyChanged(Campo.NumeroDoUltimoRPS);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Domain.Servicos
             {
                 if (numeroDoUltimoLoteDeRPS == value) return;
                 this.numeroDoUltimoLoteDeRPS = value;
-                OnChange(Campo.NumeroDoUltimoLoteDeRPS);
+                OnPropertyChanged(Campo.NumeroDoUltimoLoteDeRPS);
             }
         }
     }

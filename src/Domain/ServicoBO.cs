@@ -14,7 +14,7 @@ namespace Domain.Servicos
             {
                 if (string.Equals(codigo,value)) return;
                 this.codigo = value;
-                OnChange(Campo.Codigo);
+                OnPropertyChanged(Campo.Codigo);
             }
         }
 
@@ -25,7 +25,7 @@ namespace Domain.Servicos
             {
                 if (string.Equals(descricao, value)) return;
                 this.descricao = value;
-                OnChange(Campo.Descricao);
+                OnPropertyChanged(Campo.Descricao);
             }
         }
 
@@ -36,7 +36,7 @@ namespace Domain.Servicos
             {
                 if (string.Equals(codigoCnae, value)) return;
                 this.codigoCnae = value;
-                OnChange(Campo.CodigoCnae);
+                OnPropertyChanged(Campo.CodigoCnae);
             }
         }
     }

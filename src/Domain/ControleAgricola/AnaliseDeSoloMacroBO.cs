@@ -41,7 +41,7 @@ namespace Domain.ControleAgricola
             {
                 if (idTalhao == value) return;
                 idTalhao = value;
-                io(hi.IdTalhao);
+                OnPropertyChanged(hi.IdTalhao);
             }
         }
 
@@ -53,7 +53,7 @@ namespace Domain.ControleAgricola
             {
                 if (dataDaAmostragem == value) return;
                 dataDaAmostragem = value;
-                io(hi.DataDaAmostragem);
+                OnPropertyChanged(hi.DataDaAmostragem);
             }
         }
 
@@ -65,7 +65,7 @@ namespace Domain.ControleAgricola
             {
                 if (dataDoLaudo == value) return;
                 dataDoLaudo = value;
-                io(hi.DataDoLaudo);
+                OnPropertyChanged(hi.DataDoLaudo);
             }
         }
 
@@ -77,7 +77,7 @@ namespace Domain.ControleAgricola
             {
                 if (idLaboratorio == value) return;
                 idLaboratorio = value;
-                io(hi.IdLaboratorio);
+                OnPropertyChanged(hi.IdLaboratorio);
             }
         }
 
@@ -89,7 +89,7 @@ namespace Domain.ControleAgricola
             {
                 if (numeroDaAmostra == value) return;
                 numeroDaAmostra = value;
-                io(hi.NumeroDaAmostra);
+                OnPropertyChanged(hi.NumeroDaAmostra);
             }
         }
 
@@ -101,7 +101,7 @@ namespace Domain.ControleAgricola
             {
                 if (profundidade == value) return;
                 profundidade = value;
-                io(hi.Profundidade);
+                OnPropertyChanged(hi.Profundidade);
             }
         }
 
@@ -113,7 +113,7 @@ namespace Domain.ControleAgricola
             {
                 if (numeroDoLaboratorio == value) return;
                 numeroDoLaboratorio = value;
-                io(hi.NumeroDoLaboratorio);
+                OnPropertyChanged(hi.NumeroDoLaboratorio);
             }
         }
 
@@ -125,7 +125,7 @@ namespace Domain.ControleAgricola
             {
                 if (phCaCl2 == value) return;
                 phCaCl2 = value;
-                io(hi.PhCaCl2);
+                OnPropertyChanged(hi.PhCaCl2);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Domain.ControleAgricola
             {
                 if (phSmp == value) return;
                 phSmp = value;
-                io(hi.PhSmp);
+                OnPropertyChanged(hi.PhSmp);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Domain.ControleAgricola
             {
                 if (hal == value) return;
                 hal = value;
-                io(hi.Hal);
+                OnPropertyChanged(hi.Hal);
             }
         }
 
@@ -161,7 +161,7 @@ namespace Domain.ControleAgricola
             {
                 if (al == value) return;
                 al = value;
-                io(hi.Al);
+                OnPropertyChanged(hi.Al);
             }
         }
 
@@ -173,7 +173,7 @@ namespace Domain.ControleAgricola
             {
                 if (c == value) return;
                 c = value;
-                io(hi.C);
+                OnPropertyChanged(hi.C);
             }
         }
 
@@ -185,7 +185,7 @@ namespace Domain.ControleAgricola
             {
                 if (n == value) return;
                 n = value;
-                io(hi.N);
+                OnPropertyChanged(hi.N);
             }
         }
 
@@ -197,7 +197,7 @@ namespace Domain.ControleAgricola
             {
                 if (mo == value) return;
                 mo = value;
-                io(hi.Mo);
+                OnPropertyChanged(hi.Mo);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Domain.ControleAgricola
             {
                 if (pMehlich == value) return;
                 pMehlich = value;
-                io(hi.PMehlich);
+                OnPropertyChanged(hi.PMehlich);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Domain.ControleAgricola
             {
                 if (pResina == value) return;
                 pResina = value;
-                io(hi.PResina);
+                OnPropertyChanged(hi.PResina);
             }
         }
 
@@ -233,7 +233,7 @@ namespace Domain.ControleAgricola
             {
                 if (k == value) return;
                 k = value;
-                io(hi.K);
+                OnPropertyChanged(hi.K);
             }
         }
 
@@ -245,7 +245,7 @@ namespace Domain.ControleAgricola
             {
                 if (ca == value) return;
                 ca = value;
-                io(hi.Ca);
+                OnPropertyChanged(hi.Ca);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Domain.ControleAgricola
             {
                 if (mg == value) return;
                 mg = value;
-                io(hi.Mg);
+                OnPropertyChanged(hi.Mg);
             }
         }
 
@@ -269,7 +269,7 @@ namespace Domain.ControleAgricola
             {
                 if (s == value) return;
                 s = value;
-                io(hi.S);
+                OnPropertyChanged(hi.S);
             }
         }
 
@@ -281,7 +281,7 @@ namespace Domain.ControleAgricola
             {
                 if (ctc == value) return;
                 ctc = value;
-                io(hi.Ctc);
+                OnPropertyChanged(hi.Ctc);
             }
         }
 
@@ -293,7 +293,7 @@ namespace Domain.ControleAgricola
             {
                 if (v == value) return;
                 v = value;
-                io(hi.V);
+                OnPropertyChanged(hi.V);
             }
         }
     }

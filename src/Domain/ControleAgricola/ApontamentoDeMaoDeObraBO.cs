@@ -19,7 +19,7 @@ namespace Domain.ControleAgricola {
             {
                 if (idOrdemDeServico == value) return;
                 idOrdemDeServico = value;
-                io(hi.IdOrdemDeServico);
+                OnPropertyChanged(hi.IdOrdemDeServico);
             }
         }
         
@@ -31,7 +31,7 @@ namespace Domain.ControleAgricola {
             {
                 if (dataDeReferencia == value) return;
                 dataDeReferencia = value;
-                io(hi.DataDeReferencia);
+                OnPropertyChanged(hi.DataDeReferencia);
             }
         }
 
@@ -52,7 +52,7 @@ namespace Domain.ControleAgricola {
                 {
                     if (idApontamento == value) return;
                     idApontamento = value;
-                    io(hi.IdApontamento);
+                    OnPropertyChanged(hi.IdApontamento);
                 }
             }
         
@@ -64,7 +64,7 @@ namespace Domain.ControleAgricola {
                 {
                     if (idFuncionario == value) return;
                     idFuncionario = value;
-                    io(hi.IdFuncionario);
+                    OnPropertyChanged(hi.IdFuncionario);
                 }
             }
         
@@ -76,7 +76,7 @@ namespace Domain.ControleAgricola {
                 {
                     if (horasTrabalhadas == value) return;
                     horasTrabalhadas = value;
-                    io(hi.HorasTrabalhadas);
+                    OnPropertyChanged(hi.HorasTrabalhadas);
                 }
             }
 

@@ -47,7 +47,7 @@ namespace Domain.Financeiro
                 if (titulo.idContaAPagar == value)
                     return;
                 titulo.idContaAPagar = value;
-                titulo.io(hi.IdContaAPagar);
+                titulo.OnPropertyChanged(hi.IdContaAPagar);
             }
         }
 
@@ -64,7 +64,7 @@ namespace Domain.Financeiro
                 if (DateTime.Equals(titulo.dataPagamento, value))
                     return;
                 titulo.dataPagamento = value;
-                titulo.io(hi.DataPagamento);
+                titulo.OnPropertyChanged(hi.DataPagamento);
             }
         }
 
@@ -81,7 +81,7 @@ namespace Domain.Financeiro
                 if (DateTime.Equals(titulo.dataVencimento, value))
                     return;
                 titulo.dataVencimento = value;
-                titulo.io(hi.DataVencimento);
+                titulo.OnPropertyChanged(hi.DataVencimento);
             }
         }
 
@@ -98,7 +98,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idContaCorrente, value))
                     return;
                 titulo.idContaCorrente = value;
-                titulo.io(hi.IdContaCorrente);
+                titulo.OnPropertyChanged(hi.IdContaCorrente);
             }
         }
 
@@ -115,7 +115,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.formaPagamento, value, StringComparison.Ordinal))
                     return;
                 titulo.formaPagamento = value;
-                titulo.io(hi.FormaPagamento);
+                titulo.OnPropertyChanged(hi.FormaPagamento);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroDocumento, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroDocumento = value;
-                titulo.io(hi.NumeroDocumento);
+                titulo.OnPropertyChanged(hi.NumeroDocumento);
             }
         }
 
@@ -149,7 +149,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroCheque, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroCheque = value;
-                titulo.io(hi.NumeroCheque);
+                titulo.OnPropertyChanged(hi.NumeroCheque);
             }
         }
 
@@ -166,7 +166,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroComprovante, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroComprovante = value;
-                titulo.io(hi.NumeroComprovante);
+                titulo.OnPropertyChanged(hi.NumeroComprovante);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroParcela, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroParcela = value;
-                titulo.io(hi.NumeroParcela);
+                titulo.OnPropertyChanged(hi.NumeroParcela);
             }
         }
 
@@ -200,7 +200,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idMovimentacaoFinanceira, value))
                     return;
                 titulo.idMovimentacaoFinanceira = value;
-                titulo.io(hi.IdMovimentacaoFinanceira);
+                titulo.OnPropertyChanged(hi.IdMovimentacaoFinanceira);
             }
         }
 
@@ -217,7 +217,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idAdiantamento, value))
                     return;
                 titulo.idAdiantamento = value;
-                titulo.io(hi.IdAdiantamento);
+                titulo.OnPropertyChanged(hi.IdAdiantamento);
             }
         }
 
@@ -235,8 +235,8 @@ namespace Domain.Financeiro
                     return;
                 titulo.idFornecedor = value;
                 titulo.fornecedor = null;
-                titulo.io(hi.Fornecedor);
-                titulo.io(hi.IdFornecedor);
+                titulo.OnPropertyChanged(hi.Fornecedor);
+                titulo.OnPropertyChanged(hi.IdFornecedor);
             }
         }
 
@@ -253,7 +253,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorPrincipal, value))
                     return;
                 titulo.valorPrincipal = value;
-                titulo.io(hi.ValorPrincipal);
+                titulo.OnPropertyChanged(hi.ValorPrincipal);
             }
         }
 
@@ -270,7 +270,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDosJuros, value))
                     return;
                 titulo.valorDosJuros = value;
-                titulo.io(hi.ValorDosJuros);
+                titulo.OnPropertyChanged(hi.ValorDosJuros);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDaMulta, value))
                     return;
                 titulo.valorDaMulta = value;
-                titulo.io(hi.ValorDaMulta);
+                titulo.OnPropertyChanged(hi.ValorDaMulta);
             }
         }
 
@@ -304,7 +304,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDeOutrosAcrescimos, value))
                     return;
                 titulo.valorDeOutrosAcrescimos = value;
-                titulo.io(hi.ValorDeOutrosAcrescimos);
+                titulo.OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
             }
         }
 
@@ -321,7 +321,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDaVariacaoCambial, value))
                     return;
                 titulo.valorDaVariacaoCambial = value;
-                titulo.io(hi.ValorDaVariacaoCambial);
+                titulo.OnPropertyChanged(hi.ValorDaVariacaoCambial);
             }
         }
 
@@ -338,7 +338,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDosDescontos, value))
                     return;
                 titulo.valorDosDescontos = value;
-                titulo.io(hi.ValorDosDescontos);
+                titulo.OnPropertyChanged(hi.ValorDosDescontos);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorPago, value))
                     return;
                 titulo.valorPago = value;
-                titulo.io(hi.ValorPago);
+                titulo.OnPropertyChanged(hi.ValorPago);
             }
         }
 
@@ -372,7 +372,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorBaixaProvisaoJuros, value))
                     return;
                 titulo.valorBaixaProvisaoJuros = value;
-                titulo.io(hi.ValorBaixaProvisaoJuros);
+                titulo.OnPropertyChanged(hi.ValorBaixaProvisaoJuros);
             }
         }
 
@@ -388,7 +388,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idNotificacao, value))
                     return;
                 titulo.idNotificacao = value;
-                titulo.io(hi.IdNotificacao);
+                titulo.OnPropertyChanged(hi.IdNotificacao);
             }
         }
 
@@ -405,7 +405,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idContratoDeFinanciamento, value))
                     return;
                 titulo.idContratoDeFinanciamento = value;
-                titulo.io(hi.IdContratoDeFinanciamento);
+                titulo.OnPropertyChanged(hi.IdContratoDeFinanciamento);
             }
         }
 

@@ -46,8 +46,8 @@ namespace Domain.Financeiro
                     return;
                 titulo.idContaAReceber = value;
                 titulo.contaAReceber = null;
-                titulo.io(hi.ContaAReceber);
-                titulo.io(hi.IdContaAReceber);
+                titulo.OnPropertyChanged(hi.ContaAReceber);
+                titulo.OnPropertyChanged(hi.IdContaAReceber);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Domain.Financeiro
                 if (DateTime.Equals(titulo.dataRecebimento, value))
                     return;
                 titulo.dataRecebimento = value;
-                titulo.io(hi.DataRecebimento);
+                titulo.OnPropertyChanged(hi.DataRecebimento);
             }
         }
 
@@ -79,7 +79,7 @@ namespace Domain.Financeiro
                 if (DateTime.Equals(titulo.dataVencimento, value))
                     return;
                 titulo.dataVencimento = value;
-                titulo.io(hi.DataVencimento);
+                titulo.OnPropertyChanged(hi.DataVencimento);
             }
         }
 
@@ -95,7 +95,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idContaCorrente, value))
                     return;
                 titulo.idContaCorrente = value;
-                titulo.io(hi.IdContaCorrente);
+                titulo.OnPropertyChanged(hi.IdContaCorrente);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroDocumento, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroDocumento = value;
-                titulo.io(hi.NumeroDocumento);
+                titulo.OnPropertyChanged(hi.NumeroDocumento);
             }
         }
 
@@ -127,7 +127,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroDoCheque, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroDoCheque = value;
-                titulo.io(hi.NumeroDoCheque);
+                titulo.OnPropertyChanged(hi.NumeroDoCheque);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Domain.Financeiro
                 if (string.Equals(titulo.numeroParcela, value, StringComparison.Ordinal))
                     return;
                 titulo.numeroParcela = value;
-                titulo.io(hi.NumeroParcela);
+                titulo.OnPropertyChanged(hi.NumeroParcela);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Domain.Financeiro
                 if (Nullable.Equals(titulo.idMovimentacaoFinanceira, value))
                     return;
                 titulo.idMovimentacaoFinanceira = value;
-                titulo.io(hi.IdMovimentacaoFinanceira);
+                titulo.OnPropertyChanged(hi.IdMovimentacaoFinanceira);
             }
         }
 
@@ -176,8 +176,8 @@ namespace Domain.Financeiro
                     return;
                 titulo.idCliente = value;
                 titulo.cliente = null;
-                titulo.io(hi.Cliente);
-                titulo.io(hi.IdCliente);
+                titulo.OnPropertyChanged(hi.Cliente);
+                titulo.OnPropertyChanged(hi.IdCliente);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorPrincipal, value))
                     return;
                 titulo.valorPrincipal = value;
-                titulo.io(hi.ValorPrincipal);
+                titulo.OnPropertyChanged(hi.ValorPrincipal);
             }
         }
 
@@ -209,7 +209,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDosJuros, value))
                     return;
                 titulo.valorDosJuros = value;
-                titulo.io(hi.ValorDosJuros);
+                titulo.OnPropertyChanged(hi.ValorDosJuros);
             }
         }
 
@@ -225,7 +225,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDaMulta, value))
                     return;
                 titulo.valorDaMulta = value;
-                titulo.io(hi.ValorDaMulta);
+                titulo.OnPropertyChanged(hi.ValorDaMulta);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDeOutrosAcrescimos, value))
                     return;
                 titulo.valorDeOutrosAcrescimos = value;
-                titulo.io(hi.ValorDeOutrosAcrescimos);
+                titulo.OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
             }
         }
 
@@ -257,7 +257,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDaVariacaoCambial, value))
                     return;
                 titulo.valorDaVariacaoCambial = value;
-                titulo.io(hi.ValorDaVariacaoCambial);
+                titulo.OnPropertyChanged(hi.ValorDaVariacaoCambial);
             }
         }
 
@@ -273,7 +273,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorDosDescontos, value))
                     return;
                 titulo.valorDosDescontos = value;
-                titulo.io(hi.ValorDosDescontos);
+                titulo.OnPropertyChanged(hi.ValorDosDescontos);
             }
         }
 
@@ -289,7 +289,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.valorRecebido, value))
                     return;
                 titulo.valorRecebido = value;
-                titulo.io(hi.ValorRecebido);
+                titulo.OnPropertyChanged(hi.ValorRecebido);
             }
         }
 
@@ -306,7 +306,7 @@ namespace Domain.Financeiro
                 if (decimal.Equals(titulo.coeficienteDeRetencao, value))
                     return;
                 titulo.coeficienteDeRetencao = value;
-                titulo.io(hi.CoeficienteDeRetencao);
+                titulo.OnPropertyChanged(hi.CoeficienteDeRetencao);
             }
         }
 

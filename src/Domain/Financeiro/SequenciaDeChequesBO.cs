@@ -19,7 +19,7 @@ namespace Domain.Financeiro
                 if (this.idContaCorrente == value)
                     return;
                 this.idContaCorrente = value;
-                onPropertyChanged(eReg.IdContaCorrente);
+                OnPropertyChanged(eReg.IdContaCorrente);
             }
         }
         private int idContaCorrente;
@@ -32,7 +32,7 @@ namespace Domain.Financeiro
                 if (this.dataDeRegistro == value)
                     return;
                 this.dataDeRegistro = value;
-                onPropertyChanged(eReg.DataDeRegistro);
+                OnPropertyChanged(eReg.DataDeRegistro);
             }
         }
         private DateTime dataDeRegistro;
@@ -45,7 +45,7 @@ namespace Domain.Financeiro
                 if (this.numeroInicial == value)
                     return;
                 this.numeroInicial = value;
-                onPropertyChanged(eReg.NumeroInicial);
+                OnPropertyChanged(eReg.NumeroInicial);
             }
         }
         private int numeroInicial;
@@ -58,7 +58,7 @@ namespace Domain.Financeiro
                 if (this.numeroFinal == value)
                     return;
                 this.numeroFinal = value;
-                onPropertyChanged(eReg.NumeroFinal);
+                OnPropertyChanged(eReg.NumeroFinal);
             }
         }
         private int numeroFinal;
@@ -71,7 +71,7 @@ namespace Domain.Financeiro
                 if (Equals(this.cheques, value))
                     return;
                 this.cheques = value;
-                onPropertyChanged(eReg.Cheques);
+                OnPropertyChanged(eReg.Cheques);
             }
         }
         private List<ChequeBO> cheques;

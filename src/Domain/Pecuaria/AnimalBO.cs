@@ -32,8 +32,8 @@ namespace Domain.Pecuaria
                 }
 
                 this.codigo = value;
-                this.OnChange(hi.Movimentos);
-                this.OnChange(hi.Codigo);
+                this.OnPropertyChanged(hi.Movimentos);
+                this.OnPropertyChanged(hi.Codigo);
             }
         }
 
@@ -52,7 +52,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.codigo2 = value;
-                this.OnChange(hi.Codigo2);
+                this.OnPropertyChanged(hi.Codigo2);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.codigo3 = value;
-                this.OnChange(hi.Codigo3);
+                this.OnPropertyChanged(hi.Codigo3);
             }
         }
 
@@ -90,8 +90,8 @@ namespace Domain.Pecuaria
                 }
 
                 this.categoria = value;
-                this.OnChange(hi.Movimentos);
-                this.OnChange(hi.Categoria);
+                this.OnPropertyChanged(hi.Movimentos);
+                this.OnPropertyChanged(hi.Categoria);
             }
         }
 
@@ -110,9 +110,9 @@ namespace Domain.Pecuaria
                 }
 
                 this.idRaca = value;
-                this.OnChange(hi.Raca);
-                this.OnChange(hi.Movimentos);
-                this.OnChange(hi.IdRaca);
+                this.OnPropertyChanged(hi.Raca);
+                this.OnPropertyChanged(hi.Movimentos);
+                this.OnPropertyChanged(hi.IdRaca);
                 this.raca = null;
             }
         }
@@ -132,8 +132,8 @@ namespace Domain.Pecuaria
                 }
 
                 this.procedencia = value;
-                this.OnChange(hi.Movimentos);
-                this.OnChange(hi.Procedencia);
+                this.OnPropertyChanged(hi.Movimentos);
+                this.OnPropertyChanged(hi.Procedencia);
             }
         }
 
@@ -152,7 +152,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.codigoAntigo = value;
-                this.OnChange(hi.CodigoAntigo);
+                this.OnPropertyChanged(hi.CodigoAntigo);
             }
         }
 

@@ -51,8 +51,8 @@ namespace Domain.Pecuaria
                 }
 
 
-                this.OnChange(hi.LocalDePecuaria);
-                this.OnChange(hi.Repositorio);
+                this.OnPropertyChanged(hi.LocalDePecuaria);
+                this.OnPropertyChanged(hi.Repositorio);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.dataDeReferencia = value;
-                this.OnChange(hi.DataDeReferencia);
+                this.OnPropertyChanged(hi.DataDeReferencia);
             }
         }
 
@@ -92,8 +92,8 @@ namespace Domain.Pecuaria
                 }
 
                 this.idLocalDePecuaria = value;
-                this.OnChange(hi.LocalDePecuaria);
-                this.OnChange(hi.IdLocalDePecuaria);
+                this.OnPropertyChanged(hi.LocalDePecuaria);
+                this.OnPropertyChanged(hi.IdLocalDePecuaria);
                 this.localDePecuaria = null;
             }
         }
@@ -113,8 +113,8 @@ namespace Domain.Pecuaria
                 }
 
                 this.idLocalDeArmazenagem = value;
-                this.OnChange(hi.LocalDeArmazenagem);
-                this.OnChange(hi.IdLocalDeArmazenagem);
+                this.OnPropertyChanged(hi.LocalDeArmazenagem);
+                this.OnPropertyChanged(hi.IdLocalDeArmazenagem);
                 this.localDeArmazenagem = null;
             }
         }
@@ -134,7 +134,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeBezerros = value;
-                this.OnChange(hi.NumeroDeBezerros);
+                this.OnPropertyChanged(hi.NumeroDeBezerros);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeBezerras = value;
-                this.OnChange(hi.NumeroDeBezerras);
+                this.OnPropertyChanged(hi.NumeroDeBezerras);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeNovilhos = value;
-                this.OnChange(hi.NumeroDeNovilhos);
+                this.OnPropertyChanged(hi.NumeroDeNovilhos);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeNovilhas = value;
-                this.OnChange(hi.NumeroDeNovilhas);
+                this.OnPropertyChanged(hi.NumeroDeNovilhas);
             }
         }
 
@@ -210,7 +210,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeBois = value;
-                this.OnChange(hi.NumeroDeBois);
+                this.OnPropertyChanged(hi.NumeroDeBois);
             }
         }
 
@@ -229,7 +229,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeVacas = value;
-                this.OnChange(hi.NumeroDeVacas);
+                this.OnPropertyChanged(hi.NumeroDeVacas);
             }
         }
 
@@ -248,7 +248,7 @@ namespace Domain.Pecuaria
                 }
 
                 this.numeroDeTouros = value;
-                this.OnChange(hi.NumeroDeTouros);
+                this.OnPropertyChanged(hi.NumeroDeTouros);
             }
         }
 
@@ -459,8 +459,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPai = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.owner);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.owner);
                 }
             }
 
@@ -479,7 +479,7 @@ namespace Domain.Pecuaria
                     }
 
                     this.idConsumoDeRacoes = value;
-                    this.OnChange(hi.IdConsumoDeRacoes);
+                    this.OnPropertyChanged(hi.IdConsumoDeRacoes);
                 }
             }
 
@@ -498,8 +498,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.idItemDeEstoque = value;
-                    this.OnChange(hi.ItemDeEstoque);
-                    this.OnChange(hi.IdItemDeEstoque);
+                    this.OnPropertyChanged(hi.ItemDeEstoque);
+                    this.OnPropertyChanged(hi.IdItemDeEstoque);
                     this.itemDeEstoque = null;
                 }
             }
@@ -519,8 +519,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorBezerro = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorBezerro);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorBezerro);
                 }
             }
 
@@ -539,8 +539,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorBezerra = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorBezerra);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorBezerra);
                 }
             }
 
@@ -559,8 +559,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorNovilho = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorNovilho);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorNovilho);
                 }
             }
 
@@ -579,8 +579,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorNovilha = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorNovilha);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorNovilha);
                 }
             }
 
@@ -599,8 +599,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorBoi = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorBoi);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorBoi);
                 }
             }
 
@@ -619,8 +619,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorVaca = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorVaca);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorVaca);
                 }
             }
 
@@ -639,8 +639,8 @@ namespace Domain.Pecuaria
                     }
 
                     this.consumoPorTouro = value;
-                    this.OnChange(hi.ConsumoTotal);
-                    this.OnChange(hi.ConsumoPorTouro);
+                    this.OnPropertyChanged(hi.ConsumoTotal);
+                    this.OnPropertyChanged(hi.ConsumoPorTouro);
                 }
             }
 

@@ -31,8 +31,8 @@ namespace Domain.Racoes
                 if (idGranja == value) return;
                 idGranja = value;
                 granja = null;
-                io(() => Granja);
-                io(() => IdGranja);
+                OnPropertyChanged(() => Granja);
+                OnPropertyChanged(() => IdGranja);
             }
         }
 
@@ -44,27 +44,27 @@ namespace Domain.Racoes
                 if (idLocalDeArmazenagem == value) return;
                 idLocalDeArmazenagem = value;
                 localDeArmazenagem = null;
-                io(() => LocalDeArmazenagem);
-                io(() => IdLocalDeArmazenagem);
+                OnPropertyChanged(() => LocalDeArmazenagem);
+                OnPropertyChanged(() => IdLocalDeArmazenagem);
             }
         }
 
         public int IdAnoAgricola
         {
             get { return idAnoAgricola; }
-            set { if (idAnoAgricola == value) return; idAnoAgricola = value; io(() => IdAnoAgricola); }
+            set { if (idAnoAgricola == value) return; idAnoAgricola = value; OnPropertyChanged(() => IdAnoAgricola); }
         }
 
         public int Ano
         {
             get { return ano; }
-            set { if (ano == value) return; ano = value; io(() => DataInicial); io(() => DataFinal); io(() => DescricaoDoMesEAno); io(() => Ano); }
+            set { if (ano == value) return; ano = value; OnPropertyChanged(() => DataInicial); OnPropertyChanged(() => DataFinal); OnPropertyChanged(() => DescricaoDoMesEAno); OnPropertyChanged(() => Ano); }
         }
 
         public int Mes
         {
             get { return mes; }
-            set { if (mes == value) return; mes = value; io(() => DataInicial); io(() => DataFinal); io(() => DescricaoDoMesEAno); io(() => Mes); }
+            set { if (mes == value) return; mes = value; OnPropertyChanged(() => DataInicial); OnPropertyChanged(() => DataFinal); OnPropertyChanged(() => DescricaoDoMesEAno); OnPropertyChanged(() => Mes); }
         }
 
         public GranjaBO Granja
@@ -277,15 +277,15 @@ namespace Domain.Racoes
                     if (idItemDeEstoque == value) return;
                     idItemDeEstoque = value;
                     itemDeEstoque = null;
-                    io(() => ItemDeEstoque);
-                    io(() => IdItemDeEstoque);
+                    OnPropertyChanged(() => ItemDeEstoque);
+                    OnPropertyChanged(() => IdItemDeEstoque);
                 }
             }
 
             public decimal Consumo
             {
                 get { return consumo; }
-                set { if (consumo == value) return; consumo = value; io(() => Consumo); }
+                set { if (consumo == value) return; consumo = value; OnPropertyChanged(() => Consumo); }
             }
 
             public Estoques.ItemDeEstoqueBO ItemDeEstoque
