@@ -43,11 +43,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (titulo.idContaAPagar == value)
+                if (this.idContaAPagar == value)
                     return;
-                titulo.idContaAPagar = value;
-                titulo.OnPropertyChanged(hi.IdContaAPagar);
+                this.idContaAPagar = value;
+                OnPropertyChanged(hi.IdContaAPagar);
             }
         }
 
@@ -60,11 +59,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (DateTime.Equals(titulo.dataPagamento, value))
+                if (DateTime.Equals(this.dataPagamento, value))
                     return;
-                titulo.dataPagamento = value;
-                titulo.OnPropertyChanged(hi.DataPagamento);
+                this.dataPagamento = value;
+                OnPropertyChanged(hi.DataPagamento);
             }
         }
 
@@ -77,11 +75,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (DateTime.Equals(titulo.dataVencimento, value))
+                if (DateTime.Equals(this.dataVencimento, value))
                     return;
-                titulo.dataVencimento = value;
-                titulo.OnPropertyChanged(hi.DataVencimento);
+                this.dataVencimento = value;
+                OnPropertyChanged(hi.DataVencimento);
             }
         }
 
@@ -94,11 +91,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idContaCorrente, value))
+                if (Nullable.Equals(this.idContaCorrente, value))
                     return;
-                titulo.idContaCorrente = value;
-                titulo.OnPropertyChanged(hi.IdContaCorrente);
+                this.idContaCorrente = value;
+                OnPropertyChanged(hi.IdContaCorrente);
             }
         }
 
@@ -111,11 +107,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.formaPagamento, value, StringComparison.Ordinal))
+                if (string.Equals(this.formaPagamento, value, StringComparison.Ordinal))
                     return;
-                titulo.formaPagamento = value;
-                titulo.OnPropertyChanged(hi.FormaPagamento);
+                this.formaPagamento = value;
+                OnPropertyChanged(hi.FormaPagamento);
             }
         }
 
@@ -128,11 +123,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroDocumento, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroDocumento, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroDocumento = value;
-                titulo.OnPropertyChanged(hi.NumeroDocumento);
+                this.numeroDocumento = value;
+                OnPropertyChanged(hi.NumeroDocumento);
             }
         }
 
@@ -145,11 +139,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroCheque, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroCheque, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroCheque = value;
-                titulo.OnPropertyChanged(hi.NumeroCheque);
+                this.numeroCheque = value;
+                OnPropertyChanged(hi.NumeroCheque);
             }
         }
 
@@ -162,11 +155,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroComprovante, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroComprovante, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroComprovante = value;
-                titulo.OnPropertyChanged(hi.NumeroComprovante);
+                this.numeroComprovante = value;
+                OnPropertyChanged(hi.NumeroComprovante);
             }
         }
 
@@ -179,11 +171,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroParcela, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroParcela, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroParcela = value;
-                titulo.OnPropertyChanged(hi.NumeroParcela);
+                this.numeroParcela = value;
+                OnPropertyChanged(hi.NumeroParcela);
             }
         }
 
@@ -196,11 +187,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idMovimentacaoFinanceira, value))
+                if (Nullable.Equals(this.idMovimentacaoFinanceira, value))
                     return;
-                titulo.idMovimentacaoFinanceira = value;
-                titulo.OnPropertyChanged(hi.IdMovimentacaoFinanceira);
+                this.idMovimentacaoFinanceira = value;
+                OnPropertyChanged(hi.IdMovimentacaoFinanceira);
             }
         }
 
@@ -213,11 +203,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idAdiantamento, value))
+                if (Nullable.Equals(this.idAdiantamento, value))
                     return;
-                titulo.idAdiantamento = value;
-                titulo.OnPropertyChanged(hi.IdAdiantamento);
+                this.idAdiantamento = value;
+                OnPropertyChanged(hi.IdAdiantamento);
             }
         }
 
@@ -230,13 +219,12 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (titulo.idFornecedor == value)
+                if (this.idFornecedor == value)
                     return;
-                titulo.idFornecedor = value;
-                titulo.fornecedor = null;
-                titulo.OnPropertyChanged(hi.Fornecedor);
-                titulo.OnPropertyChanged(hi.IdFornecedor);
+                this.idFornecedor = value;
+                this.fornecedor = null;
+                OnPropertyChanged(hi.Fornecedor);
+                OnPropertyChanged(hi.IdFornecedor);
             }
         }
 
@@ -249,11 +237,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorPrincipal, value))
+                if (decimal.Equals(this.valorPrincipal, value))
                     return;
-                titulo.valorPrincipal = value;
-                titulo.OnPropertyChanged(hi.ValorPrincipal);
+                this.valorPrincipal = value;
+                OnPropertyChanged(hi.ValorPrincipal);
             }
         }
 
@@ -266,11 +253,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDosJuros, value))
+                if (decimal.Equals(this.valorDosJuros, value))
                     return;
-                titulo.valorDosJuros = value;
-                titulo.OnPropertyChanged(hi.ValorDosJuros);
+                this.valorDosJuros = value;
+                OnPropertyChanged(hi.ValorDosJuros);
             }
         }
 
@@ -283,11 +269,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDaMulta, value))
+                if (decimal.Equals(this.valorDaMulta, value))
                     return;
-                titulo.valorDaMulta = value;
-                titulo.OnPropertyChanged(hi.ValorDaMulta);
+                this.valorDaMulta = value;
+                OnPropertyChanged(hi.ValorDaMulta);
             }
         }
 
@@ -300,11 +285,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDeOutrosAcrescimos, value))
+                if (decimal.Equals(this.valorDeOutrosAcrescimos, value))
                     return;
-                titulo.valorDeOutrosAcrescimos = value;
-                titulo.OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
+                this.valorDeOutrosAcrescimos = value;
+                OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
             }
         }
 
@@ -317,11 +301,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDaVariacaoCambial, value))
+                if (decimal.Equals(this.valorDaVariacaoCambial, value))
                     return;
-                titulo.valorDaVariacaoCambial = value;
-                titulo.OnPropertyChanged(hi.ValorDaVariacaoCambial);
+                this.valorDaVariacaoCambial = value;
+                OnPropertyChanged(hi.ValorDaVariacaoCambial);
             }
         }
 
@@ -334,11 +317,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDosDescontos, value))
+                if (decimal.Equals(this.valorDosDescontos, value))
                     return;
-                titulo.valorDosDescontos = value;
-                titulo.OnPropertyChanged(hi.ValorDosDescontos);
+                this.valorDosDescontos = value;
+                OnPropertyChanged(hi.ValorDosDescontos);
             }
         }
 
@@ -351,11 +333,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorPago, value))
+                if (decimal.Equals(this.valorPago, value))
                     return;
-                titulo.valorPago = value;
-                titulo.OnPropertyChanged(hi.ValorPago);
+                this.valorPago = value;
+                OnPropertyChanged(hi.ValorPago);
             }
         }
 
@@ -368,11 +349,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorBaixaProvisaoJuros, value))
+                if (decimal.Equals(this.valorBaixaProvisaoJuros, value))
                     return;
-                titulo.valorBaixaProvisaoJuros = value;
-                titulo.OnPropertyChanged(hi.ValorBaixaProvisaoJuros);
+                this.valorBaixaProvisaoJuros = value;
+                OnPropertyChanged(hi.ValorBaixaProvisaoJuros);
             }
         }
 
@@ -384,11 +364,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idNotificacao, value))
+                if (Nullable.Equals(this.idNotificacao, value))
                     return;
-                titulo.idNotificacao = value;
-                titulo.OnPropertyChanged(hi.IdNotificacao);
+                this.idNotificacao = value;
+                OnPropertyChanged(hi.IdNotificacao);
             }
         }
 
@@ -401,11 +380,10 @@ namespace Domain.Financeiro
 
             set
             {
-                PagamentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idContratoDeFinanciamento, value))
+                if (Nullable.Equals(this.idContratoDeFinanciamento, value))
                     return;
-                titulo.idContratoDeFinanciamento = value;
-                titulo.OnPropertyChanged(hi.IdContratoDeFinanciamento);
+                this.idContratoDeFinanciamento = value;
+                OnPropertyChanged(hi.IdContratoDeFinanciamento);
             }
         }
 

@@ -41,13 +41,12 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (titulo.idContaAReceber == value)
+                if (this.idContaAReceber == value)
                     return;
-                titulo.idContaAReceber = value;
-                titulo.contaAReceber = null;
-                titulo.OnPropertyChanged(hi.ContaAReceber);
-                titulo.OnPropertyChanged(hi.IdContaAReceber);
+                this.idContaAReceber = value;
+                this.contaAReceber = null;
+                OnPropertyChanged(hi.ContaAReceber);
+                OnPropertyChanged(hi.IdContaAReceber);
             }
         }
 
@@ -59,11 +58,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (DateTime.Equals(titulo.dataRecebimento, value))
+                if (DateTime.Equals(this.dataRecebimento, value))
                     return;
-                titulo.dataRecebimento = value;
-                titulo.OnPropertyChanged(hi.DataRecebimento);
+                this.dataRecebimento = value;
+                OnPropertyChanged(hi.DataRecebimento);
             }
         }
 
@@ -75,11 +73,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (DateTime.Equals(titulo.dataVencimento, value))
+                if (DateTime.Equals(this.dataVencimento, value))
                     return;
-                titulo.dataVencimento = value;
-                titulo.OnPropertyChanged(hi.DataVencimento);
+                this.dataVencimento = value;
+                OnPropertyChanged(hi.DataVencimento);
             }
         }
 
@@ -91,11 +88,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idContaCorrente, value))
+                if (Nullable.Equals(this.idContaCorrente, value))
                     return;
-                titulo.idContaCorrente = value;
-                titulo.OnPropertyChanged(hi.IdContaCorrente);
+                this.idContaCorrente = value;
+                OnPropertyChanged(hi.IdContaCorrente);
             }
         }
 
@@ -107,11 +103,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroDocumento, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroDocumento, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroDocumento = value;
-                titulo.OnPropertyChanged(hi.NumeroDocumento);
+                this.numeroDocumento = value;
+                OnPropertyChanged(hi.NumeroDocumento);
             }
         }
 
@@ -123,11 +118,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroDoCheque, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroDoCheque, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroDoCheque = value;
-                titulo.OnPropertyChanged(hi.NumeroDoCheque);
+                this.numeroDoCheque = value;
+                OnPropertyChanged(hi.NumeroDoCheque);
             }
         }
 
@@ -139,11 +133,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (string.Equals(titulo.numeroParcela, value, StringComparison.Ordinal))
+                if (string.Equals(this.numeroParcela, value, StringComparison.Ordinal))
                     return;
-                titulo.numeroParcela = value;
-                titulo.OnPropertyChanged(hi.NumeroParcela);
+                this.numeroParcela = value;
+                OnPropertyChanged(hi.NumeroParcela);
             }
         }
 
@@ -155,11 +148,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (Nullable.Equals(titulo.idMovimentacaoFinanceira, value))
+                if (Nullable.Equals(this.idMovimentacaoFinanceira, value))
                     return;
-                titulo.idMovimentacaoFinanceira = value;
-                titulo.OnPropertyChanged(hi.IdMovimentacaoFinanceira);
+                this.idMovimentacaoFinanceira = value;
+                OnPropertyChanged(hi.IdMovimentacaoFinanceira);
             }
         }
 
@@ -171,13 +163,12 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (titulo.idCliente == value)
+                if (this.idCliente == value)
                     return;
-                titulo.idCliente = value;
-                titulo.cliente = null;
-                titulo.OnPropertyChanged(hi.Cliente);
-                titulo.OnPropertyChanged(hi.IdCliente);
+                this.idCliente = value;
+                this.cliente = null;
+                OnPropertyChanged(hi.Cliente);
+                OnPropertyChanged(hi.IdCliente);
             }
         }
 
@@ -189,11 +180,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorPrincipal, value))
+                if (decimal.Equals(this.valorPrincipal, value))
                     return;
-                titulo.valorPrincipal = value;
-                titulo.OnPropertyChanged(hi.ValorPrincipal);
+                this.valorPrincipal = value;
+                OnPropertyChanged(hi.ValorPrincipal);
             }
         }
 
@@ -205,11 +195,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDosJuros, value))
+                if (decimal.Equals(this.valorDosJuros, value))
                     return;
-                titulo.valorDosJuros = value;
-                titulo.OnPropertyChanged(hi.ValorDosJuros);
+                this.valorDosJuros = value;
+                OnPropertyChanged(hi.ValorDosJuros);
             }
         }
 
@@ -221,11 +210,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDaMulta, value))
+                if (decimal.Equals(this.valorDaMulta, value))
                     return;
-                titulo.valorDaMulta = value;
-                titulo.OnPropertyChanged(hi.ValorDaMulta);
+                this.valorDaMulta = value;
+                OnPropertyChanged(hi.ValorDaMulta);
             }
         }
 
@@ -237,11 +225,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDeOutrosAcrescimos, value))
+                if (decimal.Equals(this.valorDeOutrosAcrescimos, value))
                     return;
-                titulo.valorDeOutrosAcrescimos = value;
-                titulo.OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
+                this.valorDeOutrosAcrescimos = value;
+                OnPropertyChanged(hi.ValorDeOutrosAcrescimos);
             }
         }
 
@@ -253,11 +240,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDaVariacaoCambial, value))
+                if (decimal.Equals(this.valorDaVariacaoCambial, value))
                     return;
-                titulo.valorDaVariacaoCambial = value;
-                titulo.OnPropertyChanged(hi.ValorDaVariacaoCambial);
+                this.valorDaVariacaoCambial = value;
+                OnPropertyChanged(hi.ValorDaVariacaoCambial);
             }
         }
 
@@ -269,11 +255,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorDosDescontos, value))
+                if (decimal.Equals(this.valorDosDescontos, value))
                     return;
-                titulo.valorDosDescontos = value;
-                titulo.OnPropertyChanged(hi.ValorDosDescontos);
+                this.valorDosDescontos = value;
+                OnPropertyChanged(hi.ValorDosDescontos);
             }
         }
 
@@ -285,11 +270,10 @@ namespace Domain.Financeiro
             }
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.valorRecebido, value))
+                if (decimal.Equals(this.valorRecebido, value))
                     return;
-                titulo.valorRecebido = value;
-                titulo.OnPropertyChanged(hi.ValorRecebido);
+                this.valorRecebido = value;
+                OnPropertyChanged(hi.ValorRecebido);
             }
         }
 
@@ -302,11 +286,10 @@ namespace Domain.Financeiro
 
             set
             {
-                RecebimentoDeTituloBO titulo = this;
-                if (decimal.Equals(titulo.coeficienteDeRetencao, value))
+                if (decimal.Equals(this.coeficienteDeRetencao, value))
                     return;
-                titulo.coeficienteDeRetencao = value;
-                titulo.OnPropertyChanged(hi.CoeficienteDeRetencao);
+                this.coeficienteDeRetencao = value;
+                OnPropertyChanged(hi.CoeficienteDeRetencao);
             }
         }
 
