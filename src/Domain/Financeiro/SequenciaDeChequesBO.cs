@@ -19,7 +19,7 @@ namespace Domain.Financeiro
                 if (this.idContaCorrente == value)
                     return;
                 this.idContaCorrente = value;
-                OnPropertyChanged(eReg.IdContaCorrente);
+                OnPropertyChanged(SequenciaDeChequesProperties.IdContaCorrente);
             }
         }
         private int idContaCorrente;
@@ -32,7 +32,7 @@ namespace Domain.Financeiro
                 if (this.dataDeRegistro == value)
                     return;
                 this.dataDeRegistro = value;
-                OnPropertyChanged(eReg.DataDeRegistro);
+                OnPropertyChanged(SequenciaDeChequesProperties.DataDeRegistro);
             }
         }
         private DateTime dataDeRegistro;
@@ -45,7 +45,7 @@ namespace Domain.Financeiro
                 if (this.numeroInicial == value)
                     return;
                 this.numeroInicial = value;
-                OnPropertyChanged(eReg.NumeroInicial);
+                OnPropertyChanged(SequenciaDeChequesProperties.NumeroInicial);
             }
         }
         private int numeroInicial;
@@ -58,7 +58,7 @@ namespace Domain.Financeiro
                 if (this.numeroFinal == value)
                     return;
                 this.numeroFinal = value;
-                OnPropertyChanged(eReg.NumeroFinal);
+                OnPropertyChanged(SequenciaDeChequesProperties.NumeroFinal);
             }
         }
         private int numeroFinal;
@@ -71,7 +71,7 @@ namespace Domain.Financeiro
                 if (Equals(this.cheques, value))
                     return;
                 this.cheques = value;
-                OnPropertyChanged(eReg.Cheques);
+                OnPropertyChanged(SequenciaDeChequesProperties.Cheques);
             }
         }
         private List<ChequeBO> cheques;

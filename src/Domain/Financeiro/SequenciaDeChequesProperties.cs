@@ -1,6 +1,6 @@
 namespace Domain.Financeiro
 {
-    public static class eReg
+    public static class SequenciaDeChequesProperties
     {
         public const string Cheques = nameof(Cheques);
         public const string DataDeRegistro = nameof(DataDeRegistro);
