@@ -266,7 +266,7 @@ namespace Domain.Compras
             string _nomeDoItem;
             int _idUnidadeDeMedida;
             string _aplicacao;
-            int? _idItemdeImobilizado;
+            int? _idItemDeImobilizado;
             string _referenciaAlternativa;
             string _destino;
             int? _idItemDeOrdem;
@@ -373,11 +373,11 @@ namespace Domain.Compras
             }
             public int? IdItemDeImobilizado
             {
-                get { return _idItemdeImobilizado; }
+                get { return _idItemDeImobilizado; }
                 set
                 {
-                    if (Nullable.Equals(_idItemdeImobilizado, value)) { return; }
-                    _idItemdeImobilizado = value;
+                    if (Nullable.Equals(_idItemDeImobilizado, value)) { return; }
+                    _idItemDeImobilizado = value;
                     
                     OnPropertyChanged(ReqCompraProps.IdItemDeImobilizado);
                 }

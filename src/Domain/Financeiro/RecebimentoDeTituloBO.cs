@@ -338,7 +338,7 @@ namespace Domain.Financeiro
                 };
                 lancamentoContabil.PropertyChanged += lancamentoIrpf.OrigemChanged;
                 var creditos = this.repositorio.CreditosDeContasAReceber.ListaCreditosDeContaAReceber(this.IdContaAReceber);
-                var retenções = this.repositorio.Faturas.ListaRetencoesDeContaAReceber(this.IdContaAReceber);
+                var retencoes = this.repositorio.Faturas.ListaRetencoesDeContaAReceber(this.IdContaAReceber);
                 var debito = lancamentoContabil.Debitos.First();
                 var contaProvisao = this.repositorio.ContasContabeis.ConsultaConta(debito.IdContaContabil);
                 var partida = new LancamentoIRPFBO.Partida()
@@ -353,18 +353,18 @@ namespace Domain.Financeiro
                 debito.PropertyChanged += partida.OrigemChanged;
                 lancamentoIrpf.AdicionaPartida(partida);
 
-                foreach (var retençao in retenções)
+                foreach (var retencao in retencoes)
                 {
-                    var contaContabil = this.repositorio.ContasContabeis.ConsultaConta(retençao.IdContaContabil);
+                    var contaContabil = this.repositorio.ContasContabeis.ConsultaConta(retencao.IdContaContabil);
                     partida = new LancamentoIRPFBO.Partida()
                     {
-                        Historico = retençao.NomeDoDesconto,
+                        Historico = retencao.NomeDoDesconto,
                         IdClienteFornecedor = this.IdCliente,
                         IdContaIRPF = contaContabil.IdContaIRPF.Value,
                         IdImovelRural = creditos.FirstOrDefault()?.IdImovelRural,
                         IdLancamentoProvisao = 0,
                         IdPartidaProvisao = 0,
-                        ValorDebito = decimal.Round((this.ValorPrincipal / this.ContaAReceber.ValorPrincipal) * (this.ContaAReceber.ValorPrincipal / this.ContaAReceber.Fatura.ValorTotalLiquido) * retençao.ValorDaRetencao, 2)
+                        ValorDebito = decimal.Round((this.ValorPrincipal / this.ContaAReceber.ValorPrincipal) * (this.ContaAReceber.ValorPrincipal / this.ContaAReceber.Fatura.ValorTotalLiquido) * retencao.ValorDaRetencao, 2)
                     };
                     lancamentoIrpf.AdicionaPartida(partida);
                     lancamentoIrpf.Valor += partida.ValorDebito.Value;

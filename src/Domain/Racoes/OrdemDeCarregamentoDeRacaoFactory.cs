@@ -28,13 +28,13 @@ namespace Domain.Racoes
                 }
                 else
                 {
-                    foreach (var bDTO in item.BateladasDestinadas)
+                    foreach (var batelada in item.BateladasDestinadas)
                     {
                         var ordemDeCarregamentoItem = new OrdemDeCarregamentoDeRacaoBO.Item
                         {
-                            IdBatelada = bDTO.IdBatelada,
+                            IdBatelada = batelada.IdBatelada,
                             IdItemDePedido = item.Id,
-                            Quantidade = Math.Min(item.Quantidade, bDTO.Quantidade)
+                            Quantidade = Math.Min(item.Quantidade, batelada.Quantidade)
                         };
 
                         ordemDeCarregamento.AdicionaItem(ordemDeCarregamentoItem);

@@ -258,7 +258,7 @@ namespace Domain.Vendas
 
 				foreach (var p in contrato.Parcelas)
 				{
-					var percentualDaParcela = p.Quantidade / (decimal)contrato.VolumeNegociado;
+					var percentualDaParcela = p.Quantidade / contrato.VolumeNegociado;
 					var duplicata = new FaturaDTO.Duplicata
 					{
 						DataVencimento = p.Data,

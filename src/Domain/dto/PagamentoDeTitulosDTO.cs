@@ -176,7 +176,7 @@ namespace Domain.dto
                 if (ClassificacaoVariacaoCambial?.IdCentroDeCusto.HasValue == true)
                     ids.Add(ClassificacaoVariacaoCambial.IdCentroDeCusto.Value);
                 if (ids.Any())
-                    ids = ids.Select(c => c).Distinct().ToList();
+                    ids = ids.Distinct().ToList();
                 return ids;
             }
         }
@@ -251,12 +251,12 @@ namespace Domain.dto
         {
             if (notificacoes == null || !notificacoes.Any())
                 return;
-            var notficacoesDict = notificacoes.ToDictionary(n => n.IdFornecedor);
+            var notificacoesPorFornecedor = notificacoes.ToDictionary(n => n.IdFornecedor);
             foreach (var pagamento in Pagamentos)
             {
-                if (notficacoesDict.ContainsKey(pagamento.IdFornecedor))
+                if (notificacoesPorFornecedor.ContainsKey(pagamento.IdFornecedor))
                 {
-                    var notificacao = notficacoesDict[pagamento.IdFornecedor];
+                    var notificacao = notificacoesPorFornecedor[pagamento.IdFornecedor];
                     pagamento.IdNotificacao = notificacao.Id;
                 }
             }
